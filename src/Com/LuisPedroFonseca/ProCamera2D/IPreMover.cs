@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Com.LuisPedroFonseca.ProCamera2D
+{
+    /// <summary>
+    /// Called before the camera moves; PrMOrder ranks implementers.
+    /// </summary>
+    public interface IPreMover
+    {
+        void PreMove(float deltaTime);
+
+        int PrMOrder { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Com.LuisPedroFonseca.ProCamera2D
+{
+	/// <summary>
+	/// Four corner points; as a struct, every assignment makes an independent copy.
+	/// </summary>
+	public struct RaycastOrigins
+	{
+		public Vector3 TopRight;
+		public Vector3 TopLeft;
+		public Vector3 BottomRight;
+		public Vector3 BottomLeft;
+	}
+}
