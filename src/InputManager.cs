@@ -4,6 +4,7 @@ using System;
 public class InputManager : MonoBehaviour
 {
     private bool isDraging;
+    private bool isDragStarted;
     private Vector2 startVector;
     private Vector2 currentVelocity;
 
@@ -26,6 +27,7 @@ public class InputManager : MonoBehaviour
         {
             startVector = GetPosition();
             isDraging = true;
+            isDragStarted = false;
         }
 
         if (isDraging)
@@ -36,6 +38,10 @@ public class InputManager : MonoBehaviour
 
             if(currentVelocity.magnitude > magnitudeVelocityMin)
             {
+                // The first move past the threshold starts the drag.
+                if(!isDragStarted && OnDragStart != null)
+                    OnDragStart(currentVelocity / reduceVelocity);
+                isDragStarted = true;
                 if(OnDragMoving != null)
                     OnDragMoving(currentVelocity / reduceVelocity);
             }

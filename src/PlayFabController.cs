@@ -99,6 +99,7 @@ public class PlayFabController : Singleton<PlayFabController>
     private void UpdateNameSucess(UpdateUserTitleDisplayNameResult obj)
     {
         // Passes the name returned by the server, not the requested one.
+        CurrentPlayerName = obj.DisplayName;
         OnUpdateNameSuccess(obj.DisplayName);
     }
 

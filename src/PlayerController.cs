@@ -73,7 +73,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(1);
         ballController = Instantiate(ballPrefab).GetComponent<BallController>();
         ballController.transform.localPosition = new Vector3(0, 5f, 0);
-        ballController.BallInHopeOk += BallController_BallInHopeOk;
+        ballController.OnEnterHoop += BallController_BallInHopeOk;
 
         state = PlayerState.Docking;
 

@@ -1,0 +1,5 @@
+public interface IMove
+{
+    void StartMove();
+    void StopMove();
+}
