@@ -62,8 +62,10 @@ public abstract class Play
     {
         Vector3 from = Ball.transform.position, to = Next.stableDockPosition.position;
         float dy = to.y - from.y + 0.25f, vy = MathF.Sqrt(2 * 9.81f * (dy + 3));
-        float vx = (to.x + dx - from.x) * 9.81f / (vy + MathF.Sqrt(vy * vy - 2 * 9.81f * dy));
-        Program.Drag(-3.5f * vx, -3.5f * vy);
+        float flight = (vy + MathF.Sqrt(vy * vy - 2 * 9.81f * dy)) / 9.81f;
+        // A moving hoop is back where it is every pi seconds: let go (0.24 s into the drag) to arrive then.
+        if (Next.GetComponent<IMove>() != null) Run("wait " + (2 * MathF.PI - flight - 0.24f) % MathF.PI);
+        Program.Drag(-3.5f * (to.x + dx - from.x) / flight, -3.5f * vy);
         Run("wait 2.5");
     }
 
