@@ -15,7 +15,6 @@ namespace PlayFab
 
     public class PlayFabError
     {
-        public string ErrorMessage;
     }
 
     public static class PlayFabClientAPI
@@ -50,7 +49,7 @@ namespace PlayFab
 
         static void Answer(ErrorCallback errorCallback, Action<Account> answer) => Later(() =>
         {
-            if (service.player == null) errorCallback(new PlayFabError { ErrorMessage = "Not logged in" });
+            if (service.player == null) errorCallback(new PlayFabError());
             else answer(service.player);
         });
 
@@ -66,7 +65,7 @@ namespace PlayFab
                 if (!service.accounts.ContainsKey(request.AndroidDeviceId) && request.CreateAccount)
                     service.accounts[request.AndroidDeviceId] = new Account();
                 if (service.accounts.TryGetValue(request.AndroidDeviceId, out service.player)) resultCallback(new LoginResult());
-                else errorCallback(new PlayFabError { ErrorMessage = "Account not found" });
+                else errorCallback(new PlayFabError());
             });
         }
 
@@ -84,7 +83,7 @@ namespace PlayFab
             {
                 if (request.DisplayName.Length < 3 || request.DisplayName.Length > 25)
                 {
-                    errorCallback(new PlayFabError { ErrorMessage = "Invalid display name" });
+                    errorCallback(new PlayFabError());
                     return;
                 }
                 a.DisplayName = request.DisplayName;

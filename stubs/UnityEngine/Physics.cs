@@ -30,9 +30,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Vector3 center;
-
-        internal Vector3 Center => transform.position + transform.rotation * center;
     }
 
     public class SphereCollider : Collider
@@ -41,7 +38,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Axis-aligned: its centre turns with the object, its sides do not.
+    /// Axis-aligned: centred on its object, whose turn it does not take.
     /// </summary>
     public class BoxCollider : Collider
     {
@@ -121,8 +118,7 @@ namespace UnityEngine
         static bool Overlap(SphereCollider a, Collider b, out Vector3 push)
         {
             const float touch = 0.001f;
-            var c = a.Center;
-            var d = c - b.Center;
+            var d = a.transform.position - b.transform.position;
             float r = a.radius;
             if (b is SphereCollider s)
             {
