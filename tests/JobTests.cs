@@ -23,7 +23,7 @@ public class JobTests : Play
         Assert.NotNull(Find("Play"));
         Assert.InRange(int.Parse(Text("Coin")), 110, 149);
         Assert.Contains(Camera.main.backgroundColor, Resources.Load<GameSkin>("gameSkin").skyColors);
-        Assert.True(All<MusicBackgroundController>()[0].GetComponent<AudioSource>().isPlaying);
+        Assert.True(MusicOn);
         Assert.True(PlayFabClientAPI.IsClientLoggedIn() && PlayFabController.Instance.IsGetDisplayNameDone);
         Assert.Equal(2, decoratorBall.position.x, 1);
         Run("wait 1.3");
@@ -43,7 +43,7 @@ public class JobTests : Play
         Assert.InRange(Next.transform.position.y + 3, 2.5f, 3.5f);
         Assert.Equal(Ball.transform.position.y + 3, Camera.main.transform.position.y, 2);
         Assert.NotNull(Find("Hand"));
-        Assert.False(All<MusicBackgroundController>()[0].GetComponent<AudioSource>().isPlaying);
+        Assert.False(MusicOn);
         Assert.Null(Find("DecoratorScene"));
     }
 
@@ -149,7 +149,7 @@ public class JobTests : Play
         Assert.NotNull(Find("Play"));
         Assert.Equal(new[] { "DecoratorLeft", "DecoratorRight" }, All<HoopController>().Select(h => h.name));
         At(0, 0, Camera.main.transform);
-        Assert.True(All<MusicBackgroundController>()[0].GetComponent<AudioSource>().isPlaying);
+        Assert.True(MusicOn);
     }
 
     [Fact]
@@ -171,17 +171,16 @@ public class JobTests : Play
     [Fact]
     public void J10_SoundTurnsOffOneShotsAndLaterTheMusic()
     {
-        var music = All<MusicBackgroundController>()[0].GetComponent<AudioSource>();
         Run("click Sound");
         Assert.Equal(0, PlayerPrefs.GetInt("Sound_Key"));
         Assert.Equal("SoundOff", Find("Sound").GetComponent<Image>().sprite.name);
-        Assert.True(music.isPlaying);
+        Assert.True(MusicOn);
 
         Run("click Play", "wait 1");
         Miss();
         Run("click Home");
         Assert.Equal(0, Printed("Sound: Jump 1") + Printed("Sound: Lose 1"));
-        Assert.False(music.isPlaying);
+        Assert.False(MusicOn);
 
         Run("click Sound");
         Assert.Equal("SoundOn", Find("Sound").GetComponent<Image>().sprite.name);

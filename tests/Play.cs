@@ -45,6 +45,8 @@ public abstract class Play
         Assert.Equal(y, t.position.y, 2);
     }
 
+    protected static bool MusicOn => All<MusicBackgroundController>()[0].GetComponent<AudioSource>().isPlaying;
+
     protected static BallController Ball => All<BallController>().Single();
 
     protected static HoopController Next => All<HoopController>().OrderBy(h => h.transform.position.y).Last();

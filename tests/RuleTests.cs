@@ -106,18 +106,16 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void OnlyABetterScoreIsSavedAsTheBest()
+    public void ALowerScoreKeepsTheSavedBest()
     {
+        PlayerPrefs.SetInt(ScoreController.HighScoreKey, 5);
         Run("click Play", "wait 1");
-        Throw();
-        Miss();
-        Run("click Replay", "wait 1");
         Miss();
 
         Assert.Equal("0", Text("GameOverScore"));
-        Assert.Equal("Best: 1", Text("BestScore"));
+        Assert.Equal("Best: 5", Text("BestScore"));
         Assert.Null(Find("NewBest"));
-        Assert.Equal(1, PlayerPrefs.GetInt(ScoreController.HighScoreKey));
-        Assert.Equal(1, Printed("Sound: Best 1"));
+        Assert.Equal(5, PlayerPrefs.GetInt(ScoreController.HighScoreKey));
+        Assert.Equal(0, Printed("Sound: Best 1"));
     }
 }
