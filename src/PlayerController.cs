@@ -11,7 +11,7 @@ public class PlayerController : MonoBehaviour
     private BallController ballController;
     private HoopController currentHope;
     private HoopController nextHope;
-    [SerializeField] float PowerMax = 0.5f;
+    [SerializeField] float PowerMax = 20f;
 
     /// <summary>
     /// Setup runs as a coroutine, so input handlers are attached only after the waits in InitGame.
@@ -40,8 +40,8 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Length is clamped to PowerMax while the direction is kept. With PowerMax 0.5, a drag of
-    /// (3,4) becomes (0.3,0.4).
+    /// Length is clamped to PowerMax while the direction is kept. With PowerMax 20, a drag of
+    /// (30,40) becomes (12,16).
     /// </summary>
     Vector2 GetPowerVector(Vector2 obj)
     {
@@ -81,6 +81,13 @@ public class PlayerController : MonoBehaviour
         InputManager.OnDragStart += InputManager_OnDragStart;
         InputManager.OnDragMoving += InputManager_OnDragMoving;
         InputManager.OnDragEnd += InputManager_OnDragEnd;
+    }
+
+    private void OnDestroy()
+    {
+        InputManager.OnDragStart -= InputManager_OnDragStart;
+        InputManager.OnDragMoving -= InputManager_OnDragMoving;
+        InputManager.OnDragEnd -= InputManager_OnDragEnd;
     }
 
     private void BallController_BallInHopeOk(HoopController obj)

@@ -34,7 +34,7 @@ public class SwipeController : MonoBehaviour
         else
         {
             // Matching by fingerId keeps a second finger from taking over the swipe.
-            object item = Input.touches.FirstOrDefault(i => i.fingerId == activeFinger.Touch.fingerId);
+            object item = Input.touches.Where(i => i.fingerId == activeFinger.Touch.fingerId).Cast<object>().FirstOrDefault();
             if (item != null)
             {
                 activeFinger.Touch = (Touch)item;

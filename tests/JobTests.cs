@@ -263,6 +263,12 @@ public class JobTests : Play
 
         Assert.Equal(new[] { 150f, 160f }, moves);
         Assert.Equal((100f, 200f, 160f, 280f), (removed.initialX, removed.initialY, removed.finalX, removed.finalY));
+
+        // A tracked finger that leaves the touch list without an Ended phase is removed too.
+        Engine.Frame(new[] { Finger(2, 300, 400, TouchPhase.Began) });
+        Engine.Frame(new[] { Finger(1, 990, 990, TouchPhase.Moved) });
+        Assert.Equal(new[] { 150f, 160f }, moves);
+        Assert.Equal((300f, 400f), (removed.initialX, removed.initialY));
     }
 
     [Fact]
@@ -275,7 +281,6 @@ public class JobTests : Play
         Program.Set(player, "ballPrefab", Get(GameManager.Instance, "ballPrefab"));
         Program.Set(player, "hopePrefab", ((HoopController)Get(All<HoopPooling>()[0], "hoopPrefab")).gameObject);
         Program.Set(player, "startHopePos", GameManager.Instance.hoopStartPos);
-        Program.Set(player, "PowerMax", 20f);
         holder.SetActive(true);
         Run("wait 1.2");
         var hoops = All<HoopController>().Where(h => h.name == "Nomarl(Clone)").OrderBy(h => h.transform.position.y).ToArray();
