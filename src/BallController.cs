@@ -86,6 +86,11 @@ public class BallController : MonoBehaviour {
         InputManager.OnDragEnd += TryThrowingBall;
     }
 
+    private void OnDestroy() {
+        InputManager.OnDragMoving -= Aiming;
+        InputManager.OnDragEnd -= TryThrowingBall;
+    }
+
     public void Reset()
     {
         state = BallState.Flying;

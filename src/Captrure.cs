@@ -17,7 +17,7 @@ public class Captrure : MonoBehaviour
         {
             // The name comes from Time.time, so two captures with the same time value overwrite
             // each other.
-            string fullName = Time.time + ".png";
+            string fullName = System.IO.Path.Combine(SavePath, Time.time + ".png");
             Application.CaptureScreenshot(fullName);
         }
     }

@@ -42,6 +42,7 @@ public class UpdateNamePanel : MonoBehaviour
 
     private void Instance_OnUpdateNameSuccess(string obj)
     {
+        isUpdating = false;
         Hide();
         Singleton<UiController>.Instance.leaderBoardPanel.Show();
         Singleton<PlayFabController>.Instance.RequestLeaderBoard();
@@ -49,7 +50,7 @@ public class UpdateNamePanel : MonoBehaviour
 
     private void OnUpdateButtonClicked()
     {
-        // Ignores clicks while a request is pending; only the failure handler clears this flag.
+        // Ignores clicks while a request is pending; its success or failure clears this flag.
         if (isUpdating)
             return;
 
