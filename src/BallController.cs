@@ -25,7 +25,7 @@ public class BallController : MonoBehaviour {
 
     private bool isThrowedBefore = false;
 
-    private bool isFistTimeDocked = false;
+    private bool isFirstTimeDocked = false;
 
     public Vector3 Velocity {
         get {
@@ -54,11 +54,11 @@ public class BallController : MonoBehaviour {
     private int HoopIndex = 0;
     private LevelDesign levelDesign = null;
 
-    public event Action<HoopController> BallInHopeOk;
+    public event Action<HoopController> BallInHoopOk;
     /// <summary>
     /// Count of consecutive perfect docks. It is also the score of the latest perfect dock.
     /// </summary>
-    int xPerferct = 0;
+    int xPerfect = 0;
 
     [SerializeField]
     private Transform modelHolder = null;
@@ -98,9 +98,9 @@ public class BallController : MonoBehaviour {
         activeHoop = null;
         HoopIndex = 0;
         highY = 0;
-        isFistTimeDocked = false;
+        isFirstTimeDocked = false;
         isThrowedBefore = false;
-        xPerferct = 0;
+        xPerfect = 0;
         rb.useGravity = true;
         rb.isKinematic = false;
     }
@@ -121,7 +121,7 @@ public class BallController : MonoBehaviour {
 
     private void Aiming(Vector2 vel) {
 
-        if (!isFistTimeDocked) {
+        if (!isFirstTimeDocked) {
             return;
         }
 
@@ -257,27 +257,27 @@ public class BallController : MonoBehaviour {
 
 
                 // The first dock after Reset gives no score.
-                if (isFistTimeDocked) {
+                if (isFirstTimeDocked) {
                     GameManager.Instance.uiController.ShowHandTutorial(false);
                     // A dock is perfect when the ball touched no rim except the active hoop's
                     // since the last dock.
-                    bool isPerect = CollisionTags.Contains("Circle") == false;
+                    bool isPerfect = CollisionTags.Contains("Circle") == false;
                     int score = 1;
                     //score for dock
                     SoundManager.Instance.PlayOneShot("Dock",0.3f);
 
-                    if (isPerect) {
-                        xPerferct++;
+                    if (isPerfect) {
+                        xPerfect++;
                         // Streak scoring: the third perfect dock in a row scores 3. A non-perfect
                         // dock scores 1 and ends the streak.
-                        score = xPerferct;
-                        FadeTextManager.Instance.FadePerfect(xPerferct, hoop.transform.position);
+                        score = xPerfect;
+                        FadeTextManager.Instance.FadePerfect(xPerfect, hoop.transform.position);
                     } else {
-                        xPerferct = 0;
+                        xPerfect = 0;
                     }
                     TaskUtil.Schedule(this, () => FadeTextManager.Instance.FadeScore(score, hoop.transform.position), 0.1f);
                     ScoreController.Instance.Score += score;
-                    FadeTextManager.Instance.DockParticle(hoop.transform.position, xPerferct);
+                    FadeTextManager.Instance.DockParticle(hoop.transform.position, xPerfect);
                 }
 
                 HoopIndex++;
@@ -342,9 +342,9 @@ public class BallController : MonoBehaviour {
             state = BallState.Docking;
 
             // The camera starts following only on the first dock.
-            if (!isFistTimeDocked) {
+            if (!isFirstTimeDocked) {
                 CameraController.Instance.Follow(transform);
-                isFistTimeDocked = true;
+                isFirstTimeDocked = true;
             }
 
             WallsController.Instance.MoveTo(this);

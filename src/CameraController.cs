@@ -5,12 +5,12 @@ using DevOne.Patterns;
 public class CameraController : Singleton<CameraController>
 {
     private ProCamera2D proCam;
-    private Vector3 starPos;
+    private Vector3 startPos;
     public override void InitInAwake()
     {
         proCam = GetComponent<ProCamera2D>();
-        // RestPosition returns the camera to this position saved at Awake.
-        starPos = transform.position;
+        // ResetPosition returns the camera to this position saved at Awake.
+        startPos = transform.position;
     }
 
     public void Follow(Transform target)
@@ -27,11 +27,11 @@ public class CameraController : Singleton<CameraController>
         this.proCam.enabled = false;
     }
 
-    public void RestPosition()
+    public void ResetPosition()
     {
         // ProCamera2D is disabled first so it cannot move the camera off the restored position.
         UnFollow();
-        transform.position = starPos;
-        Debug.Log("startPOs: " + starPos);
+        transform.position = startPos;
+        Debug.Log("startPOs: " + startPos);
     }
 }

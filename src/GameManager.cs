@@ -29,7 +29,7 @@ public class GameManager : Singleton<GameManager>
     bool isGameOver;
     [SerializeField] GameObject ballPrefab;
     [SerializeField] ProjectileTrajectoryController projectileController;
-    HoopController currenHoop;
+    HoopController currentHoop;
 
     BallController ballController;
     public Transform hoopStartPos;
@@ -75,9 +75,9 @@ public class GameManager : Singleton<GameManager>
         ScoreController.Instance.Score = 0;
         isGameOver = false;
         play = true;
-        currenHoop = HoopPoolingManager.Instance.GetHoop(HoopType.Nomarl);
-        currenHoop.transform.position = hoopStartPos.position;
-        currenHoop.transform.localRotation = Quaternion.identity;
+        currentHoop = HoopPoolingManager.Instance.GetHoop(HoopType.Nomarl);
+        currentHoop.transform.position = hoopStartPos.position;
+        currentHoop.transform.localRotation = Quaternion.identity;
 
         ballController.gameObject.SetActive(true);
         ballController.Reset();
@@ -117,7 +117,7 @@ public class GameManager : Singleton<GameManager>
         GameSkinManager.Instance.RandomSkyColor();
         uiController.ShowHandTutorial(false);
         uiController.music.IsOn = SoundManager.Instance.IsOn;
-        CameraController.Instance.RestPosition();
+        CameraController.Instance.ResetPosition();
         decoratorScene.gameObject.SetActive(true);
     }
 

@@ -15,9 +15,9 @@ public class HoopPooling : MonoBehaviour
     {
         for (int i = 0; i < initPoolNumber; i++)
         {
-            GameObject hole = Instantiate(hoopPrefab.gameObject, transform);
-            hole.SetActive(false);
-            hoopPool.Add(hole);
+            GameObject hoop = Instantiate(hoopPrefab.gameObject, transform);
+            hoop.SetActive(false);
+            hoopPool.Add(hoop);
         }
     }
 

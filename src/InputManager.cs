@@ -3,7 +3,7 @@ using System;
 
 public class InputManager : MonoBehaviour
 {
-    private bool isDraging;
+    private bool isDragging;
     private bool isDragStarted;
     private Vector2 startVector;
     private Vector2 currentVelocity;
@@ -23,14 +23,14 @@ public class InputManager : MonoBehaviour
 
     void Update()
     {
-        if (!isDraging && IsMouseDown())
+        if (!isDragging && IsMouseDown())
         {
             startVector = GetPosition();
-            isDraging = true;
+            isDragging = true;
             isDragStarted = false;
         }
 
-        if (isDraging)
+        if (isDragging)
         {
             var currentPos = GetPosition();
             // Points from the current touch back to the start, opposite to the finger's motion.
@@ -55,7 +55,7 @@ public class InputManager : MonoBehaviour
                         OnDragEnd(currentVelocity / reduceVelocity);    
                 }
 
-                isDraging = false;
+                isDragging = false;
             }
         }
     }

@@ -39,8 +39,8 @@ public class LeaderBoardPanel : MonoBehaviour
         loadingIcon.SetActive(false);
         foreach (var item in obj.Leaderboard)
         {
-            var spawntItem = Instantiate(playerItemPrefab, content);
-            spawntItem.Setup(item);
+            var spawnedItem = Instantiate(playerItemPrefab, content);
+            spawnedItem.Setup(item);
         }
     }
 

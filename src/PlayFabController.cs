@@ -20,7 +20,7 @@ public class PlayFabController : Singleton<PlayFabController>
     /// Empty default handlers let these events be raised without a null check.
     /// </summary>
     public event Action<string> OnUpdateNameSuccess = (a) => { };
-    public event Action OnUpdateNameFaill = () => { };
+    public event Action OnUpdateNameFail = () => { };
     public event Action<GetLeaderboardResult> OnLeaderBoardFetched = (a) => { };
 
     public override void InitInAwake()
@@ -41,7 +41,7 @@ public class PlayFabController : Singleton<PlayFabController>
             TitleId = TitleID
         };
 
-        PlayFabClientAPI.LoginWithAndroidDeviceID(request, loginResulthCallback, loginErrorCallback);
+        PlayFabClientAPI.LoginWithAndroidDeviceID(request, loginResultCallback, loginErrorCallback);
     }
 
     private void loginErrorCallback(PlayFabError obj)
@@ -51,7 +51,7 @@ public class PlayFabController : Singleton<PlayFabController>
     /// <summary>
     /// Account info is fetched only after a successful login.
     /// </summary>
-    void loginResulthCallback(LoginResult obj)
+    void loginResultCallback(LoginResult obj)
     {
         //Login success
         GetPlayerInfo();
@@ -60,7 +60,7 @@ public class PlayFabController : Singleton<PlayFabController>
     private void GetPlayerInfo()
     {
         var request = new GetAccountInfoRequest();
-        PlayFabClientAPI.GetAccountInfo(request, AccountSuccesCallback, AccountFailCallBack);
+        PlayFabClientAPI.GetAccountInfo(request, AccountSuccessCallback, AccountFailCallBack);
     }
 
     private void AccountFailCallBack(PlayFabError obj)
@@ -68,7 +68,7 @@ public class PlayFabController : Singleton<PlayFabController>
         Debug.Log("get account Info fail!");
     }
 
-    private void AccountSuccesCallback(GetAccountInfoResult obj)
+    private void AccountSuccessCallback(GetAccountInfoResult obj)
     {
         Debug.Log("get account Info success!");
         string username = obj.AccountInfo.TitleInfo.DisplayName;
@@ -88,15 +88,15 @@ public class PlayFabController : Singleton<PlayFabController>
             DisplayName = playerName
         };
 
-        PlayFabClientAPI.UpdateUserTitleDisplayName(request, UpdateNameSucess, UpdateNameFail);
+        PlayFabClientAPI.UpdateUserTitleDisplayName(request, UpdateNameSuccess, UpdateNameFail);
     }
 
     private void UpdateNameFail(PlayFabError obj)
     {
-        OnUpdateNameFaill();
+        OnUpdateNameFail();
     }
 
-    private void UpdateNameSucess(UpdateUserTitleDisplayNameResult obj)
+    private void UpdateNameSuccess(UpdateUserTitleDisplayNameResult obj)
     {
         // Passes the name returned by the server, not the requested one.
         CurrentPlayerName = obj.DisplayName;
@@ -146,10 +146,10 @@ public class PlayFabController : Singleton<PlayFabController>
         };
 
         request.Statistics.Add(statInfo);
-        PlayFabClientAPI.UpdatePlayerStatistics(request, OnPostHightScoreSuccess, OnPostHighScoreFail);
+        PlayFabClientAPI.UpdatePlayerStatistics(request, OnPostHighScoreSuccess, OnPostHighScoreFail);
     }
 
-    private void OnPostHightScoreSuccess(UpdatePlayerStatisticsResult obj)
+    private void OnPostHighScoreSuccess(UpdatePlayerStatisticsResult obj)
     {
     }
     private void OnPostHighScoreFail(PlayFabError obj)

@@ -9,8 +9,8 @@ public class PlayerController : MonoBehaviour
     [SerializeField] private GameObject hopePrefab;
     [SerializeField] private Transform startHopePos;
     private BallController ballController;
-    private HoopController currentHope;
-    private HoopController nextHope;
+    private HoopController currentHoop;
+    private HoopController nextHoop;
     [SerializeField] float PowerMax = 20f;
 
     /// <summary>
@@ -35,7 +35,7 @@ public class PlayerController : MonoBehaviour
         var angle = Mathf.Atan2(obj.y, obj.x) * Mathf.Rad2Deg;
         Vector2 powerVector = GetPowerVector(obj);
 
-        currentHope.transform.eulerAngles = new Vector3(0, 0, angle - 90);
+        currentHoop.transform.eulerAngles = new Vector3(0, 0, angle - 90);
         ProjectileTrajectoryController.Instance.DrawPath(ballController.transform.position, powerVector);
     }
 
@@ -62,18 +62,18 @@ public class PlayerController : MonoBehaviour
 
     IEnumerator InitGame()
     {
-        currentHope = Instantiate(hopePrefab, startHopePos.position, Quaternion.identity).GetComponent<HoopController>();
+        currentHoop = Instantiate(hopePrefab, startHopePos.position, Quaternion.identity).GetComponent<HoopController>();
 
         // The next hoop sits 2 to 4 units left or right (int Range excludes the top value) and 4
         // to 7 units above the start.
         var x = Random.Range(2, 5) * (Random.value > 0.5f ? 1 : -1);
         var y = Random.Range(4, 8);
-        nextHope = Instantiate(hopePrefab, startHopePos.position + new Vector3(x, y, 0), Quaternion.identity).GetComponent<HoopController>();
+        nextHoop = Instantiate(hopePrefab, startHopePos.position + new Vector3(x, y, 0), Quaternion.identity).GetComponent<HoopController>();
 
         yield return new WaitForSeconds(1);
         ballController = Instantiate(ballPrefab).GetComponent<BallController>();
         ballController.transform.localPosition = new Vector3(0, 5f, 0);
-        ballController.OnEnterHoop += BallController_BallInHopeOk;
+        ballController.OnEnterHoop += BallController_OnEnterHoop;
 
         state = PlayerState.Docking;
 
@@ -90,12 +90,12 @@ public class PlayerController : MonoBehaviour
         InputManager.OnDragEnd -= InputManager_OnDragEnd;
     }
 
-    private void BallController_BallInHopeOk(HoopController obj)
+    private void BallController_OnEnterHoop(HoopController obj)
     {
         Debug.Log("Pew:" + obj.gameObject.name);
 
         // Only landing in the next hoop advances; re-entering the current hoop does nothing.
-        if (nextHope != obj)
+        if (nextHoop != obj)
             return;
 
         var x = Random.Range(3, 5) * ((Random.value > 0.5f ? 1 : -1));
@@ -103,11 +103,11 @@ public class PlayerController : MonoBehaviour
 
         // The hoop just left is moved above the new one and the two references swap, so only two
         // hoops are ever used.
-        currentHope.transform.position = nextHope.transform.position + new Vector3(x, y, 0);
+        currentHoop.transform.position = nextHoop.transform.position + new Vector3(x, y, 0);
 
-        var temp = currentHope;
-        currentHope = nextHope;
-        nextHope = temp;
+        var temp = currentHoop;
+        currentHoop = nextHoop;
+        nextHoop = temp;
     }
 
     public enum PlayerState

@@ -22,7 +22,7 @@ public class UpdateNamePanel : MonoBehaviour
     {
         // Removed again in OnDestroy so the controller stops calling into a destroyed panel.
         Singleton<PlayFabController>.Instance.OnUpdateNameSuccess += Instance_OnUpdateNameSuccess;
-        Singleton<PlayFabController>.Instance.OnUpdateNameFaill += Instance_OnUpdateNameFaill;
+        Singleton<PlayFabController>.Instance.OnUpdateNameFail += Instance_OnUpdateNameFail;
     }
 
     public void Show()
@@ -34,7 +34,7 @@ public class UpdateNamePanel : MonoBehaviour
         content.DOScale(1, 0.25f).SetEase(Ease.InOutBounce).Play();
     }
 
-    private void Instance_OnUpdateNameFaill()
+    private void Instance_OnUpdateNameFail()
     {
         isUpdating = false;
         warningText.text = "Fail update your name at this time!";
@@ -75,6 +75,6 @@ public class UpdateNamePanel : MonoBehaviour
     void OnDestroy()
     {
         Singleton<PlayFabController>.Instance.OnUpdateNameSuccess -= Instance_OnUpdateNameSuccess;
-        Singleton<PlayFabController>.Instance.OnUpdateNameFaill -= Instance_OnUpdateNameFaill;
+        Singleton<PlayFabController>.Instance.OnUpdateNameFail -= Instance_OnUpdateNameFail;
     }
 }
