@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Captrure : MonoBehaviour
+public class Capture : MonoBehaviour
 {
     public string SavePath; //图片的储存位置  
     public KeyCode CapKey = KeyCode.Space; //截屏的按键  
