@@ -60,8 +60,7 @@ public class FadeTextManager : Singleton<FadeTextManager>
     GameObject clone = GetPerfectTextGo();
     TextMesh textMesh = clone.GetComponent<TextMesh>();
 
-    string perfectText = "Perfect";
-    textMesh.text = perfectText;
+    textMesh.text = "Perfect";
     textMesh.color = perfectFadeColor;
 
     clone.transform.position = pos + new Vector3(0.0f, PrefectHighY, 0.0f);
@@ -81,17 +80,13 @@ public class FadeTextManager : Singleton<FadeTextManager>
   private GameObject GetScoreTextGo()
   {
 
-    GameObject obj = Instantiate(fadeScoreTextPrefab);
-
-    return obj;
+    return Instantiate(fadeScoreTextPrefab);
   }
 
   private GameObject GetPerfectTextGo()
   {
 
-    GameObject obj = Instantiate(fadePerfectTextPrefab);
-
-    return obj;
+    return Instantiate(fadePerfectTextPrefab);
   }
 
 

@@ -23,8 +23,6 @@ public class PlayerController : MonoBehaviour
 
     private void InputManager_OnDragEnd(Vector2 obj)
     {
-        var powerVector = GetPowerVector(obj);
-
         ProjectileTrajectoryController.Instance.HidePath();
     }
 

@@ -26,9 +26,8 @@ public class ProjectileTrajectoryController : MonoBehaviour
 
         for (int i = 0; i < projectilePointCount; i++)
         {
-            GameObject pointGameobject = GameObject.Instantiate(projectilePointPrefab) as GameObject;
+            GameObject pointGameobject = Instantiate(projectilePointPrefab);
             pointGameobject.transform.parent = projectileContainer.transform;
-            var tf = pointGameobject.transform;
 
             projectilePointsList.Add(pointGameobject);
         }

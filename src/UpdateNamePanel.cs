@@ -21,8 +21,8 @@ public class UpdateNamePanel : MonoBehaviour
     void Start()
     {
         // Removed again in OnDestroy so the controller stops calling into a destroyed panel.
-        Singleton<PlayFabController>.Instance.OnUpdateNameSuccess += Instance_OnUpdateNameSuccess;
-        Singleton<PlayFabController>.Instance.OnUpdateNameFail += Instance_OnUpdateNameFail;
+        PlayFabController.Instance.OnUpdateNameSuccess += Instance_OnUpdateNameSuccess;
+        PlayFabController.Instance.OnUpdateNameFail += Instance_OnUpdateNameFail;
     }
 
     public void Show()
@@ -30,7 +30,7 @@ public class UpdateNamePanel : MonoBehaviour
         // Zero scale before activation so the panel grows in over 0.25 seconds rather than
         // appearing at full size.
         content.localScale = Vector3.zero;
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         content.DOScale(1, 0.25f).SetEase(Ease.InOutBounce).Play();
     }
 
@@ -44,8 +44,8 @@ public class UpdateNamePanel : MonoBehaviour
     {
         isUpdating = false;
         Hide();
-        Singleton<UiController>.Instance.leaderBoardPanel.Show();
-        Singleton<PlayFabController>.Instance.RequestLeaderBoard();
+        UiController.Instance.leaderBoardPanel.Show();
+        PlayFabController.Instance.RequestLeaderBoard();
     }
 
     private void OnUpdateButtonClicked()
@@ -58,7 +58,7 @@ public class UpdateNamePanel : MonoBehaviour
         if (nameInputFiel.text.Length >= 3)
         {
             isUpdating = true;
-            Singleton<PlayFabController>.Instance.UpdateNamePlayer(nameInputFiel.text);
+            PlayFabController.Instance.UpdateNamePlayer(nameInputFiel.text);
         }
     }
 
@@ -69,12 +69,12 @@ public class UpdateNamePanel : MonoBehaviour
 
     private void Hide()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     void OnDestroy()
     {
-        Singleton<PlayFabController>.Instance.OnUpdateNameSuccess -= Instance_OnUpdateNameSuccess;
-        Singleton<PlayFabController>.Instance.OnUpdateNameFail -= Instance_OnUpdateNameFail;
+        PlayFabController.Instance.OnUpdateNameSuccess -= Instance_OnUpdateNameSuccess;
+        PlayFabController.Instance.OnUpdateNameFail -= Instance_OnUpdateNameFail;
     }
 }

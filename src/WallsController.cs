@@ -29,9 +29,8 @@ public class WallsController : Singleton<WallsController>
         // Only y follows the ball; x is kept and z is forced to 0.
         wallLeft.transform.position = new Vector3(wallLeft.position.x, pos.y, 0);
         wallRight.transform.position = new Vector3(wallRight.position.x, pos.y, 0);
-        float h = ball.transform.position.y;
         Vector3 vector3 = wallBottom.position;
-        vector3.y = h - height / 2 - 8f;
+        vector3.y = pos.y - height / 2 - 8f;
         wallBottom.position = vector3;
     }
 
