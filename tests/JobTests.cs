@@ -7,12 +7,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job (J1-J18 of shared/DESIGN.md).
+/// One test for each thing a player does with the game.
 /// </summary>
 public class JobTests : Play
 {
     [Fact]
-    public void J1_StartShowsTheMenuWithCoinsSkyMusicLoginAndTheDecorator()
+    public void StartShowsTheMenuWithCoinsSkyMusicLoginAndTheDecorator()
     {
         PlayerPrefs.SetInt("Coin_Key", 100);
         Program.Build();
@@ -31,7 +31,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J2_PlayDropsTheBallIntoTheStartHoopAndSpawnsTheNext()
+    public void PlayDropsTheBallIntoTheStartHoopAndSpawnsTheNext()
     {
         Run("click Play", "wait 1");
 
@@ -48,7 +48,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J3_PullingBackTurnsTheHoopHoldsTheBallAndShowsThePath()
+    public void PullingBackTurnsTheHoopHoldsTheBallAndShowsThePath()
     {
         Run("click Play", "wait 1");
         var hoop = Ball.transform.parent.GetComponent<HoopController>();
@@ -63,7 +63,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J4_ReleaseThrowsAlongThePullAndAWeakOrDownwardPullCancels()
+    public void ReleaseThrowsAlongThePullAndAWeakOrDownwardPullCancels()
     {
         Run("click Play", "wait 1");
         var hoop = Ball.transform.parent.GetComponent<HoopController>();
@@ -85,7 +85,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J5_DockingInTheNextHoopScoresAndSpawnsTheOneAfter()
+    public void DockingInTheNextHoopScoresAndSpawnsTheOneAfter()
     {
         Run("click Play", "wait 1");
         var start = Ball.transform.parent.gameObject;
@@ -103,7 +103,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J6_TheStarOfTheNextHoopGivesTenCoinsOnce()
+    public void TheStarOfTheNextHoopGivesTenCoinsOnce()
     {
         // With this seed the first hoop spawned carries a star.
         UnityEngine.Random.InitState(1);
@@ -119,7 +119,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J7_AMissEndsTheRoundWithTheScoreAndANewBest()
+    public void AMissEndsTheRoundWithTheScoreAndANewBest()
     {
         Run("click Play", "wait 1");
         Throw();
@@ -135,7 +135,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J8_ReplayHomeAndRateFromTheGameOverPanel()
+    public void ReplayHomeAndRateFromTheGameOverPanel()
     {
         Run("click Play", "wait 1");
         Miss();
@@ -153,7 +153,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J9_PauseStopsTimeAndDragsUntilResume()
+    public void PauseStopsTimeAndDragsUntilResume()
     {
         Run("click Play", "wait 1", "click Pause", "drag 0 -60", "wait 1");
         Assert.NotNull(Find("PausePanel"));
@@ -169,7 +169,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J10_SoundTurnsOffOneShotsAndLaterTheMusic()
+    public void SoundTurnsOffOneShotsAndLaterTheMusic()
     {
         Run("click Sound");
         Assert.Equal(0, PlayerPrefs.GetInt("Sound_Key"));
@@ -187,7 +187,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J11_TheShopBuysWithCoinsAndSetsTheCurrentBall()
+    public void TheShopBuysWithCoinsAndSetsTheCurrentBall()
     {
         GameManager.Instance.Coin = 100;
         Run("click Shop", "click Ball2", "click Ball1");
@@ -202,7 +202,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J12_TheLeaderboardShowsThePostedBestUnderThePlayerName()
+    public void TheLeaderboardShowsThePostedBestUnderThePlayerName()
     {
         Run("click Leaderboard");
         Assert.NotNull(Find("NamePanel"));
@@ -219,7 +219,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J13_TheNamePanelSendsNamesOfThreeOrMoreAndKeepsTheAcceptedOne()
+    public void TheNamePanelSendsNamesOfThreeOrMoreAndKeepsTheAcceptedOne()
     {
         Run("click Leaderboard", "click Close");
         Assert.Null(Find("NamePanel"));
@@ -239,7 +239,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J14_SpaceSavesAScreenshotNamedAfterTheTime()
+    public void SpaceSavesAScreenshotNamedAfterTheTime()
     {
         Run("key Space");
         var file = Time.time + ".png";
@@ -248,7 +248,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J15_SwipeControllerReportsTheTrackedFingerOnly()
+    public void SwipeControllerReportsTheTrackedFingerOnly()
     {
         var swipe = Find("InputManager").gameObject.AddComponent<SwipeController>();
         var moves = new List<float>();
@@ -272,7 +272,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J16_PlayerControllerAimsWithTheDragAndMovesTheOldHoopAbove()
+    public void PlayerControllerAimsWithTheDragAndMovesTheOldHoopAbove()
     {
         GameManager.Instance.play = false;
         var holder = new GameObject("Player");
@@ -299,7 +299,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J17_SetActiveFalseHidesItsObjectDurationAfterEachEnable()
+    public void SetActiveFalseHidesItsObjectDurationAfterEachEnable()
     {
         var hand = (GameObject)Get(UiController.Instance, "HandIcon");
         Program.Set(hand.AddComponent<SetActiveFalse>(), "Duration", 0.5f);
@@ -314,7 +314,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J18_LinePathShowsATwoPointLineUntilHidden()
+    public void LinePathShowsATwoPointLineUntilHidden()
     {
         var line = All<LineRenderer>()[0];
         LinePath.Instance.DrawLine(new Vector3(1, 2), new Vector3(3, 4));
