@@ -62,9 +62,9 @@ public class ProjectileTrajectoryController : MonoBehaviour
                 float y = (velocity.y * t) - (gravity * t * t) / 2.0f;
 
                 // The z of 2 puts every preview point on a fixed plane.
-                Vector3 getPosition = new Vector3((startPos.x + x), (startPos.y + y), 2.0f);
+                Vector3 pointPosition = new Vector3((startPos.x + x), (startPos.y + y), 2.0f);
 
-                projectilePointsList[i].transform.position = getPosition;
+                projectilePointsList[i].transform.position = pointPosition;
 
                 t += timeInterval;
             }
